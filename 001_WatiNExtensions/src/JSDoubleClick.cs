@@ -1,0 +1,46 @@
+namespace WatiN.Extensions
+{
+    /// <summary>
+    /// Represents the double click javascript event.
+    /// </summary>
+    public class JSDoubleClick : IJSEvent
+    {
+        /// <summary>
+        /// Returns a javascript double click statement to be used with an id of an element.
+        /// </summary>
+        public string ById
+        {
+            get
+            {
+                // The {0} placeholder takes an element id through string.Format; the id goes into
+                // the selector unescaped.
+                return "jQuery('#{0}').dblclick();";
+            }
+        }
+
+        /// <summary>
+        /// Returns a javascript double click statement to be used with an class of an element.
+        /// </summary>
+        public string ByClass
+        {
+            get
+            {
+                // A class selector fires the double click on every element carrying that class.
+                return "jQuery('.{0}').dblclick();";
+            }
+        }
+
+        /// <summary>
+        /// Returns a javascript double click statement to be used with parameters.
+        /// </summary>
+        public string ByParameters 
+        {
+            get
+            {
+                // Parameter-based calls reuse the id template, so only the first parameter is
+                // used.
+                return ById;
+            }
+        }
+    }
+}

@@ -1,0 +1,47 @@
+namespace WatiN.Extensions
+{
+    /// <summary>
+    /// Represents the submit javascript event.
+    /// </summary>
+    public class JSSubmit : IJSEvent
+    {
+        /// <summary>
+        /// Returns a javascript submit statement to be used with an id of an element.
+        /// </summary>
+        public string ById
+        {
+            get
+            {
+                // The {0} placeholder takes an element id through string.Format; the id goes into
+                // the selector unescaped.
+                return "jQuery('#{0}').submit();";
+            }
+        }
+
+        /// <summary>
+        /// Returns a javascript submit statement to be used with an class of an element.
+        /// </summary>
+        public string ByClass
+        {
+            get
+            {
+                // A class selector submits every matching element, so several forms can be sent at
+                // once.
+                return "jQuery('.{0}').submit();";
+            }
+        }
+
+        /// <summary>
+        /// Returns a javascript submit statement to be used with parameters.
+        /// </summary>
+        public string ByParameters 
+        {
+            get
+            {
+                // Parameter-based calls reuse the id template, so only the first parameter is
+                // used.
+                return ById;
+            }
+        }
+    }
+}

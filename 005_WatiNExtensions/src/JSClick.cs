@@ -1,0 +1,23 @@
+namespace WatiN.Extensions
+{
+    /// <summary>
+    /// The {0} placeholder takes an id or a class name; ByParameters reuses the id form.
+    /// </summary>
+    public class JSClick : IJSEvent
+    {
+        public string ById
+        {
+            get { return "jQuery('#{0}').click();"; }
+        }
+
+        public string ByClass
+        {
+            get { return "jQuery('.{0}').click();"; }
+        }
+
+        public string ByParameters
+        {
+            get { return this.ById; }
+        }
+    }
+}
