@@ -7,74 +7,8 @@ using WatiN.Core.Interfaces;
 
 namespace WatiN.Extensions
 {
-    public static partial class Core
+    public static partial class ElementContainerExtensions
     {
-        public static void Click<TElement>(this IElementContainer container, Constraint constraint) where TElement : Element
-        {
-            Get<TElement>(container, constraint).Click();
-        }
-
-        /// <summary>
-        /// The single string is matched against id, name or value by Get, whose code is not in this
-        /// file.
-        /// </summary>
-        public static void Click<TElement>(this IElementContainer container, string elementIdOrNameOrValue) where TElement : Element
-        {
-            Get<TElement>(container, elementIdOrNameOrValue).Click();
-        }
-
-        public static void ClickByClass<TElement>(this IElementContainer container, string elementClass) where TElement : Element
-        {
-            GetByClass<TElement>(container, elementClass).Click();
-        }
-
-        public static void ClickByText<TElement>(this IElementContainer container, string elementText) where TElement : Element
-        {
-            GetByText<TElement>(container, elementText).Click();
-        }
-
-        /// <summary>
-        /// The element is found by its URL through WatiN's Find.ByUrl, and an element type with no
-        /// branch in GetElementByConstraint raises NotImplementedException.
-        /// </summary>
-        public static void ClickByUrl<TElement>(this IElementContainer container, string url) where TElement : Element
-        {
-            Get<TElement>(container, Find.ByUrl(url)).Click();
-        }
-
-        public static void ClickByUrl<TElement>(this IElementContainer container, Uri uri) where TElement : Element
-        {
-            Get<TElement>(container, Find.ByUrl(uri)).Click();
-        }
-
-        /// <summary>
-        /// Every SetText overload targets a TextField, whatever kind of input the page uses, and
-        /// append defaults to false, so the field is overwritten unless asked otherwise.
-        /// </summary>
-        public static void SetText(this IElementContainer container, Constraint constraint, string text, bool append = false)
-        {
-            var textField = Get<TextField>(container, constraint);
-            SetTextFieldText(textField, text, append);
-        }
-
-        public static void SetText(this IElementContainer container, string textFieldIdOrNameOrValue, string text, bool append = false)
-        {
-            var textField = Get<TextField>(container, textFieldIdOrNameOrValue);
-            SetTextFieldText(textField, text, append);
-        }
-
-        public static void SetTextByClass(this IElementContainer container, string textFieldClass, string text, bool append = false)
-        {
-            var textField = GetByClass<TextField>(container, textFieldClass);
-            SetTextFieldText(textField, text, append);
-        }
-
-        public static void SetTextByText(this IElementContainer container, string textFieldText, string text, bool append = false)
-        {
-            var textField = GetByText<TextField>(container, textFieldText);
-            SetTextFieldText(textField, text, append);
-        }
-
         public static bool IsVisible<TElement>(this TElement element, bool assert = false) where TElement : Element
         {
             // Visibility is judged only from the element's own inline display style; any display
@@ -160,7 +94,7 @@ namespace WatiN.Extensions
             if (type == typeof(ListItem))
                 return container.ListItem(constraint);
 
-            if (type == typeof(List))
+            if (type == typeof(WatiN.Core.List))
                 return container.List(constraint);
 
             if (type == typeof(Span))

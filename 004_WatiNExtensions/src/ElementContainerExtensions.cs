@@ -95,7 +95,7 @@ namespace WatiN.Extensions
         /// <returns></returns>
         public static TElement Get<TElement>(this IElementContainer container, Constraint constraint, bool assert) where TElement : Element
         {
-            var element = GetElementByConstraint<TElement>(container, constraint);
+            var element = (TElement)GetElementByConstraint<TElement>(container, constraint);
 
             // When assert is false the element is returned even if Exists is false; callers must
             // check Exists before acting on it.
@@ -138,7 +138,7 @@ namespace WatiN.Extensions
                                  .Or(Find.ByName(elementIdOrNameOrValue))
                                  .Or(Find.ByValue(elementIdOrNameOrValue));
 
-            var element = GetElementByConstraint<TElement>(container, constraint);
+            var element = (TElement)GetElementByConstraint<TElement>(container, constraint);
 
             // As with the constraint overload, no check runs when assert is false and a
             // non-existing element comes back.
@@ -176,7 +176,7 @@ namespace WatiN.Extensions
         {
             // Matches an element whose attribute named elementAttributeName equals
             // elementAttributeValue; both strings go straight into Find.By.
-            var element = GetElementByConstraint<TElement>(container, Find.By(elementAttributeName, elementAttributeValue));
+            var element = (TElement)GetElementByConstraint<TElement>(container, Find.By(elementAttributeName, elementAttributeValue));
 
             // The message names both the attribute and its value, since either being wrong leaves
             // the element unfound.
@@ -212,7 +212,7 @@ namespace WatiN.Extensions
         {
             // Matching on the class value is left to Find.ByClass; this method adds only the
             // optional existence assertion.
-            var element = GetElementByConstraint<TElement>(container, Find.ByClass(elementClass));
+            var element = (TElement)GetElementByConstraint<TElement>(container, Find.ByClass(elementClass));
 
             if (assert)
             {
@@ -246,7 +246,7 @@ namespace WatiN.Extensions
         {
             // Matching on text is left to Find.ByText; this method only adds the optional
             // existence assertion.
-            var element = GetElementByConstraint<TElement>(container, Find.ByText(elementText));
+            var element = (TElement)GetElementByConstraint<TElement>(container, Find.ByText(elementText));
 
             if (assert)
             {
@@ -280,7 +280,7 @@ namespace WatiN.Extensions
         {
             // The string form; the Uri overload below reports the Uri in its failure message
             // instead.
-            var element = GetElementByConstraint<TElement>(container, Find.ByUrl(elementUrl));
+            var element = (TElement)GetElementByConstraint<TElement>(container, Find.ByUrl(elementUrl));
 
             if (assert)
             {
@@ -313,7 +313,7 @@ namespace WatiN.Extensions
         public static TElement GetByUrl<TElement>(this IElementContainer container, Uri uri, bool assert) where TElement : Element
         {
             // The same lookup as the string overload, using Find.ByUrl with a Uri.
-            var element = GetElementByConstraint<TElement>(container, Find.ByUrl(uri));
+            var element = (TElement)GetElementByConstraint<TElement>(container, Find.ByUrl(uri));
 
             if (assert)
             {
@@ -592,7 +592,7 @@ namespace WatiN.Extensions
             TextField textField = container.Get<TextField>(constraint);
             // With append false the field's text is replaced; with true the new text is added
             // after what is already there.
-            textField.SetText(text, append);
+            textField.SetTextFieldText(text, append);
         }
 
         /// <summary>
@@ -607,7 +607,7 @@ namespace WatiN.Extensions
             // The field is matched by id, name or value, so a value equal to the id of another
             // field can match instead.
             TextField textField = container.Get<TextField>(textFieldIdOrNameOrValue);
-            textField.SetText(text, append);
+            textField.SetTextFieldText(text, append);
         }
 
 
@@ -622,7 +622,7 @@ namespace WatiN.Extensions
         {
             // There is no assert parameter; Settings.Assert alone governs the existence check.
             TextField textField = container.GetByClass<TextField>(textFieldClass);
-            textField.SetText(text, append);
+            textField.SetTextFieldText(text, append);
         }
 
         /// <summary>
@@ -636,7 +636,7 @@ namespace WatiN.Extensions
         {
             // Finds the field by its own element text, then writes the new text into it.
             TextField textField = container.GetByText<TextField>(textFieldText);
-            textField.SetText(text, append);
+            textField.SetTextFieldText(text, append);
         }
 
         /// <summary>
