@@ -176,7 +176,7 @@ namespace Gecko
             var primitive = value["value"];
             var type = (string)value["type"];
             if (type == "undefined") result = "undefined";
-            else if (primitive == null) result = (string)value["description"] ?? "null";
+            else if (primitive == null || primitive.Type == JTokenType.Null) result = (string)value["description"] ?? "null";
             else if (type == "boolean") result = (bool)primitive ? "true" : "false";
             else result = Convert.ToString(((JValue)primitive).Value, System.Globalization.CultureInfo.InvariantCulture);
             return true;
