@@ -18,6 +18,18 @@ namespace WatiN.Tests
         private static readonly string Section = Pages.Url("extensions.html") + "#section";
         private readonly Browser browser = new FireFox();
 
+        [ElementTag("option")]
+        private class Option : Element
+        {
+            public Option(DomContainer domContainer, WatiN.Core.Native.INativeElement nativeElement) : base(domContainer, nativeElement)
+            {
+            }
+
+            public Option(DomContainer domContainer, ElementFinder elementFinder) : base(domContainer, elementFinder)
+            {
+            }
+        }
+
         public NUnitFlavourTests()
         {
             browser.GoTo(Pages.Url("extensions.html"));

@@ -113,11 +113,6 @@ namespace Gecko
             get { return (GeckoDocument)GeckoNode.Wrap(DevTools, Evaluate("document", false)); }
         }
 
-        public Uri Url
-        {
-            get { return new Uri((string)Evaluate("document.URL", true)["value"]); }
-        }
-
         public bool IsBusy
         {
             get { return (string)Evaluate("document.readyState", true)["value"] != "complete"; }

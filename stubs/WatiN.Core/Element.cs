@@ -57,21 +57,6 @@ namespace WatiN.Core
             get { return GetAttributeValue("id"); }
         }
 
-        public string Name
-        {
-            get { return GetAttributeValue("name"); }
-        }
-
-        public string ClassName
-        {
-            get { return GetAttributeValue("className"); }
-        }
-
-        public string TagName
-        {
-            get { return NativeElement.TagName; }
-        }
-
         public virtual string Text
         {
             get { return GetAttributeValue("innertext"); }
@@ -151,11 +136,6 @@ namespace WatiN.Core
                 element.FireEvent(eventName, eventProperties, browser);
             else
                 NativeElement.FireEvent(eventName, eventProperties);
-        }
-
-        public override string ToString()
-        {
-            return GetType().Name + " " + (Id ?? Text);
         }
     }
 

@@ -163,11 +163,6 @@ namespace WatiN.Core
         public Link(DomContainer domContainer, ElementFinder elementFinder) : base(domContainer, elementFinder)
         {
         }
-
-        public string Url
-        {
-            get { return GetAttributeValue("href"); }
-        }
     }
 
     [ElementTag("area")]
@@ -349,18 +344,6 @@ namespace WatiN.Core
             }
             Change();
             Blur();
-        }
-    }
-
-    [ElementTag("option")]
-    public class Option : Element
-    {
-        public Option(DomContainer domContainer, INativeElement nativeElement) : base(domContainer, nativeElement)
-        {
-        }
-
-        public Option(DomContainer domContainer, ElementFinder elementFinder) : base(domContainer, elementFinder)
-        {
         }
     }
 
