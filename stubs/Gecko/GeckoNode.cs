@@ -86,9 +86,9 @@ namespace Gecko
             return Wrap(Client, CallFunction(body, false, args));
         }
 
-        internal IEnumerable<GeckoNode> Nodes(string body)
+        internal IEnumerable<GeckoNode> Nodes(string body, object[] args)
         {
-            var array = (string)CallFunction("return Array.from(" + body + ");", false, new object[0])["objectId"];
+            var array = (string)CallFunction("return Array.from(" + body + ");", false, args)["objectId"];
             var properties = Client.Send("Runtime.getProperties", new { objectId = array, ownProperties = true })["result"];
             int index;
             return properties.Where(p => int.TryParse((string)p["name"], out index))
@@ -146,17 +146,12 @@ namespace Gecko
 
         public GeckoElementCollection GetElementsByTagName(string tagName)
         {
-            return new GeckoElementCollection(this, "this.getElementsByTagName(" + JsonString(tagName) + ")");
+            return new GeckoElementCollection(this, "this.getElementsByTagName(a[0])", tagName);
         }
 
         public GeckoElementCollection GetElementsByTagNameNS(string namespaceUri, string localName)
         {
-            return new GeckoElementCollection(this, "this.getElementsByTagNameNS(" + JsonString(namespaceUri) + ", " + JsonString(localName) + ")");
-        }
-
-        internal static string JsonString(string value)
-        {
-            return new JValue(value).ToString(Newtonsoft.Json.Formatting.None);
+            return new GeckoElementCollection(this, "this.getElementsByTagNameNS(a[0], a[1])", namespaceUri, localName);
         }
     }
 
@@ -255,17 +250,17 @@ namespace Gecko
 
         public GeckoElementCollection GetElementsByTagName(string tagName)
         {
-            return new GeckoElementCollection(this, "this.getElementsByTagName(" + GeckoElement.JsonString(tagName) + ")");
+            return new GeckoElementCollection(this, "this.getElementsByTagName(a[0])", tagName);
         }
 
         public GeckoElementCollection GetElementsByTagNameNS(string namespaceUri, string localName)
         {
-            return new GeckoElementCollection(this, "this.getElementsByTagNameNS(" + GeckoElement.JsonString(namespaceUri) + ", " + GeckoElement.JsonString(localName) + ")");
+            return new GeckoElementCollection(this, "this.getElementsByTagNameNS(a[0], a[1])", namespaceUri, localName);
         }
 
         public GeckoElementCollection GetElementsByName(string name)
         {
-            return new GeckoElementCollection(this, "this.getElementsByName(" + GeckoElement.JsonString(name) + ")");
+            return new GeckoElementCollection(this, "this.getElementsByName(a[0])", name);
         }
     }
 
@@ -282,27 +277,30 @@ namespace Gecko
     }
 
     /// <summary>
-    /// A live list of the page, read anew on each enumeration.
+    /// A live list of the page, read anew on each enumeration: an expression on the owner, with
+    /// its arguments as a.
     /// </summary>
     public class GeckoNodeCollection : IEnumerable<GeckoNode>
     {
         private readonly GeckoNode owner;
         private readonly string expression;
+        private readonly object[] args;
 
-        internal GeckoNodeCollection(GeckoNode owner, string expression)
+        internal GeckoNodeCollection(GeckoNode owner, string expression, params object[] args)
         {
             this.owner = owner;
             this.expression = expression;
+            this.args = args;
         }
 
         public int Count
         {
-            get { return (int)owner.Value("return (" + expression + ").length;"); }
+            get { return (int)owner.Value("return (" + expression + ").length;", args); }
         }
 
         public IEnumerator<GeckoNode> GetEnumerator()
         {
-            return owner.Nodes(expression).GetEnumerator();
+            return owner.Nodes(expression, args).GetEnumerator();
         }
 
         IEnumerator IEnumerable.GetEnumerator()
@@ -315,9 +313,9 @@ namespace Gecko
     {
         private readonly GeckoNodeCollection nodes;
 
-        internal GeckoElementCollection(GeckoNode owner, string expression)
+        internal GeckoElementCollection(GeckoNode owner, string expression, params object[] args)
         {
-            nodes = new GeckoNodeCollection(owner, expression);
+            nodes = new GeckoNodeCollection(owner, expression, args);
         }
 
         public int Count

@@ -43,7 +43,7 @@ namespace WatiN.Core.DialogHandlers
             else return;
             BaseDialogHandler[] offered;
             lock (handlers) offered = handlers.ToArray();
-            offered.FirstOrDefault(h => h.CanHandleDialog(window) && h.HandleDialog(window));
+            offered.Any(h => h.CanHandleDialog(window) && h.HandleDialog(window));
         }
     }
 
