@@ -28,6 +28,7 @@ namespace WatiN.Tests
                 Assert.Equal(3, browser.ListItems.Count);
                 Assert.Equal("Some text", browser.Para(Find.ById("intro")).Text);
                 Assert.True(browser.Spans.Exists(Find.ByText("plain")));
+                Assert.Equal(2, browser.Spans.Count);
                 Assert.False(browser.Divs.Exists(Find.ById("nothing")));
                 Assert.Equal(new[] { "one", "two" }, browser.ListItems.Filter(Find.ByClass("item")).Select(li => li.Text));
                 Assert.Single(browser.NativeDocument.AllElements.GetElementsById("intro"));
@@ -128,10 +129,10 @@ namespace WatiN.Tests
             using (var browser = new FireFox())
             {
                 browser.GoTo(Pages.Url("events.html"));
-                browser.TextField(Find.ById("typed")).TypeText("AB");
-                Assert.Equal("65,66,", browser.Span(Find.ById("keys")).Text);
-                Assert.Equal("changed to AB", browser.Span(Find.ById("changes")).Text);
-                Assert.Equal("AB", browser.TextField(Find.ById("typed")).Text);
+                browser.TextField(Find.ById("typed")).TypeText("A7\n'");
+                Assert.Equal("65\"A\",55\"7\",10\"\\n\",39\"'\",", browser.Span(Find.ById("keys")).Text);
+                Assert.StartsWith("changed to A7", browser.Span(Find.ById("changes")).Text);
+                Assert.Equal("A7\n'", browser.TextField(Find.ById("typed")).Text);
             }
         }
 
@@ -187,6 +188,8 @@ namespace WatiN.Tests
             {
                 browser.GoTo(Pages.Url("elements.html"));
                 Assert.Equal("3", browser.Eval("1 + 2"));
+                Assert.Equal("0.30000000000000004", browser.Eval("0.1 + 0.2"));
+                Assert.Equal("6,8", browser.Eval("[3, 4].map(function (n) { return n * 2; })"));
                 Assert.Equal("Elements", browser.Eval("document.title"));
                 browser.NativeDocument.RunScript("document.title = 'Changed';", "javascript");
                 Assert.Equal("Changed", browser.Title);

@@ -64,15 +64,20 @@ namespace WatiN.Tests
         public void FileUploadSetsTheFileThroughTheFileDialogPastGeckoDialogHandler()
         {
             var file = Path.Combine(Path.GetTempPath(), "upload-test.txt");
+            var second = Path.Combine(Path.GetTempPath(), "upload-second.txt");
             File.WriteAllText(file, "content");
+            File.WriteAllText(second, "more");
             using (var browser = new FireFox())
             {
                 browser.GoTo(Pages.Url("dialogs.html"));
                 browser.DialogWatcher.Add(new GeckoDialogHandler());
                 browser.ElementOfType<FileUpload>(Find.ById("upload")).Set(file);
                 Assert.Equal("upload-test.txt", browser.Eval("document.getElementById('upload').files[0].name"));
+                browser.ElementOfType<FileUpload>(Find.ById("second")).Set(second);
+                Assert.Equal("upload-second.txt", browser.Eval("document.getElementById('second').files[0].name"));
             }
             File.Delete(file);
+            File.Delete(second);
         }
 
         [Fact]
@@ -90,6 +95,13 @@ namespace WatiN.Tests
                 var dialog = browser.HtmlDialogs[0];
                 Assert.Equal("Inner", dialog.Title);
                 Assert.Equal("inside", dialog.TextField(Find.ById("field")).Text);
+
+                browser.Eval("window.open('frame-content.html', 'other')");
+                while (browser.HtmlDialogs.Count < 2 && !timer.Elapsed) Thread.Sleep(100);
+                dialog.Close();
+                while (browser.HtmlDialogs.Count > 1 && !timer.Elapsed) Thread.Sleep(100);
+                Assert.False(browser.HtmlDialogs.Exists(Find.ByName("helper")));
+                Assert.True(browser.HtmlDialogs.Exists(Find.ByName("other")));
             }
         }
     }

@@ -98,7 +98,7 @@ namespace WatiN.Tests
 
             browser.SelectValue("pick", "b");
             Assert.Equal("b", browser.Eval("$('#pick').val()"));
-            browser.SelectValueByText(Find.ById("pick"), "Alpha");
+            browser.SelectValueByText(Find.ById("pick"), "alpha");
             Assert.Equal("a", browser.Eval("$('#pick').val()"));
 
             browser.Check("check", true);

@@ -1,6 +1,6 @@
 // Stand-in for GeckoFX's DOM wrappers: each is a thin wrapper over a live object of a page in
 // headless Chromium, reached over the DevTools protocol. The wrapper class is picked from the
-// object's class name.
+// object's class name, or for an element of another class, such as a custom one, from what it is.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -48,7 +48,10 @@ namespace Gecko
             if (Wrappers.TryGetValue(className, out wrapper)) return wrapper(client, objectId);
             if (className.StartsWith("HTML") && className.EndsWith("Element")) return new GeckoHtmlElement(client, objectId);
             if (className.EndsWith("Element")) return new GeckoElement(client, objectId);
-            return new GeckoNode(client, objectId);
+            var node = new GeckoNode(client, objectId);
+            if ((string)remote["subtype"] != "node") return node;
+            var kind = (long)node.Value("return this instanceof HTMLElement ? 2 : this instanceof Element ? 1 : 0;");
+            return kind == 2 ? new GeckoHtmlElement(client, objectId) : kind == 1 ? new GeckoElement(client, objectId) : node;
         }
 
         internal static string Describe(JObject result)

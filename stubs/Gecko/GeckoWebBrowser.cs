@@ -13,7 +13,8 @@ using Newtonsoft.Json.Linq;
 namespace Gecko
 {
     /// <summary>
-    /// A browser engine without a window. Close or Dispose ends the process and deletes its profile.
+    /// A browser engine without a window. Close or Dispose ends the process and deletes its profile;
+    /// for an attached window, it closes that window.
     /// </summary>
     public class GeckoWebBrowser : IDisposable
     {
@@ -137,9 +138,9 @@ namespace Gecko
 
         public void Dispose()
         {
-            if (DevTools != null && process != null)
+            if (DevTools != null)
             {
-                try { DevTools.Send("Browser.close"); } catch (Exception) { }
+                try { DevTools.Send(process != null ? "Browser.close" : "Page.close"); } catch (Exception) { }
             }
             if (DevTools != null) DevTools.Dispose();
             if (process == null) return;
@@ -170,8 +171,9 @@ namespace Gecko
             var value = browser.Evaluate(script, false);
             var primitive = value["value"];
             var type = (string)value["type"];
-            if (type == "undefined") result = "undefined";
-            else if (primitive == null || primitive.Type == JTokenType.Null) result = (string)value["description"] ?? "null";
+            if (value["objectId"] != null) result = (string)new GeckoNode(browser.DevTools, (string)value["objectId"]).Value("return String(this);");
+            else if (type == "undefined") result = "undefined";
+            else if (type == "number" || primitive == null || primitive.Type == JTokenType.Null) result = (string)value["description"] ?? "null";
             else if (type == "boolean") result = (bool)primitive ? "true" : "false";
             else result = Convert.ToString(((JValue)primitive).Value, System.Globalization.CultureInfo.InvariantCulture);
             return true;

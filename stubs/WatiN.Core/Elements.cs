@@ -269,21 +269,21 @@ namespace WatiN.Core
         }
 
         /// <summary>
-        /// Selects the first option with this text and fires the change event.
+        /// Selects the first option with this text, in any case, and fires the change event.
         /// </summary>
         public void Select(string text)
         {
-            SelectOption("innertext", text);
+            SelectOption("innertext", text, StringComparison.OrdinalIgnoreCase);
         }
 
         public void SelectByValue(string value)
         {
-            SelectOption("value", value);
+            SelectOption("value", value, StringComparison.Ordinal);
         }
 
-        private void SelectOption(string attributeName, string value)
+        private void SelectOption(string attributeName, string value, StringComparison comparison)
         {
-            var option = NativeElement.Options.GetElements().FirstOrDefault(o => o.GetAttributeValue(attributeName) == value);
+            var option = NativeElement.Options.GetElements().FirstOrDefault(o => string.Equals(o.GetAttributeValue(attributeName), value, comparison));
             if (option == null) throw new WatiNException(string.Format("No option with {0} '{1}' in the select list", attributeName, value));
             option.SetAttributeValue("selected", "true");
             Change();

@@ -55,11 +55,12 @@ namespace WatiN.Core.DialogHandlers
     }
 
     /// <summary>
-    /// Answers a file dialog with its file.
+    /// Answers one file dialog with its file; a later dialog is left to the next upload's handler.
     /// </summary>
     public class FileUploadDialogHandler : BaseDialogHandler
     {
         private readonly string fileName;
+        private bool handled;
 
         public FileUploadDialogHandler(string fileName)
         {
@@ -68,12 +69,13 @@ namespace WatiN.Core.DialogHandlers
 
         public override bool CanHandleDialog(Window window)
         {
-            return window.ClassName == "#32770";
+            return !handled && window.ClassName == "#32770";
         }
 
         public override bool HandleDialog(Window window)
         {
-            return window.ChooseFiles(new[] { System.IO.Path.GetFullPath(fileName) });
+            handled = window.ChooseFiles(new[] { System.IO.Path.GetFullPath(fileName) });
+            return handled;
         }
     }
 

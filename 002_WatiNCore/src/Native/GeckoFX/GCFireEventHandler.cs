@@ -27,7 +27,8 @@ namespace WatiN.Core.Native.GeckoFX
 
         /// <summary>
         /// Dispatches a bubbling, cancelable event; a leading "on" is dropped from the name, so
-        /// "onchange" fires change. Each property is set on the event, numbers as numbers.
+        /// "onchange" fires change. Each property is set on the event, numbers as numbers but key
+        /// always as text, and text exactly as given.
         /// </summary>
         public void FireEvent(string eventName, NameValueCollection eventProperties)
         {
@@ -42,7 +43,7 @@ namespace WatiN.Core.Native.GeckoFX
                 {
                     var value = eventProperties[key];
                     int number;
-                    script.AppendFormat("e['{0}'] = {1};", key, int.TryParse(value, out number) ? value : "'" + value.Replace("\\", "\\\\").Replace("'", "\\'") + "'");
+                    script.AppendFormat("e['{0}'] = {1};", key, key != "key" && int.TryParse(value, out number) ? value : JsString(value));
                 }
             }
             script.AppendFormat("{0}.dispatchEvent(e);", element.GetJavaScriptElementReference());
@@ -52,6 +53,17 @@ namespace WatiN.Core.Native.GeckoFX
             {
                 context.EvaluateScript(script.ToString(), out result);
             }
+        }
+
+        private static string JsString(string value)
+        {
+            var literal = new StringBuilder("'");
+            foreach (var c in value)
+            {
+                if (c < ' ' || c > '~' || c == '\\' || c == '\'') literal.AppendFormat("\\u{0:x4}", (int)c);
+                else literal.Append(c);
+            }
+            return literal.Append("'").ToString();
         }
     }
 }
