@@ -141,8 +141,8 @@ namespace Gecko
             if (DevTools != null)
             {
                 try { DevTools.Send(process != null ? "Browser.close" : "Page.close"); } catch (Exception) { }
+                DevTools.Dispose();
             }
-            if (DevTools != null) DevTools.Dispose();
             if (process == null) return;
             if (!process.WaitForExit(5000)) process.Kill();
             process.WaitForExit();
