@@ -32,6 +32,7 @@ namespace WatiN.Tests
                 Assert.False(browser.Divs.Exists(Find.ById("nothing")));
                 Assert.Equal(new[] { "one", "two" }, browser.ListItems.Filter(Find.ByClass("item")).Select(li => li.Text));
                 Assert.Single(browser.NativeDocument.AllElements.GetElementsById("intro"));
+                Assert.Contains("Some text", browser.NativeDocument.Text);
             }
         }
 

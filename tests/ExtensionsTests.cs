@@ -132,6 +132,8 @@ namespace WatiN.Tests
             Assert.True(browser.Get<RadioButton>("radio").Checked);
             browser.Check(Find.ById("radio"), false);
             Assert.False(browser.Get<RadioButton>("radio").Checked);
+            browser.CheckByClass("check", true);
+            Assert.True(browser.Get<RadioButton>("radio").Checked);
         }
 
         [Fact]

@@ -63,7 +63,7 @@ namespace WatiN.Extensions
 
         private static string EscapeJsString(string value)
         {
-            return value == null ? null : value.Replace("\\", "\\\\").Replace("'", "\\'");
+            return value == null ? null : value.Replace("\\", "\\\\").Replace("'", "\\'").Replace("\r", "\\r").Replace("\n", "\\n");
         }
     }
 }

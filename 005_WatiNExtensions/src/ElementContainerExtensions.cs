@@ -693,7 +693,7 @@ namespace WatiN.Extensions
 
         public static void Check(this IElementContainer container, string radioCheckIdOrNameOrValueOrClassOrLabel, bool check)
         {
-            if (container.CheckBoxes.Exists(radioCheckIdOrNameOrValueOrClassOrLabel))
+            if (container.CheckBoxes.Exists(radioCheckIdOrNameOrValueOrClassOrLabel, true))
             {
                 var checkbox = container.Get<CheckBox>(radioCheckIdOrNameOrValueOrClassOrLabel);
                 checkbox.Checked = check;
@@ -725,7 +725,7 @@ namespace WatiN.Extensions
 
         public static void CheckByClass(this IElementContainer container, string radioCheckClass, bool check)
         {
-            if (container.CheckBoxes.Exists(radioCheckClass))
+            if (container.CheckBoxes.Exists(Find.ByClass(radioCheckClass)))
             {
                 var checkbox = container.GetByClass<CheckBox>(radioCheckClass);
                 checkbox.Checked = check;

@@ -207,8 +207,7 @@ namespace Gecko
     }
 
     /// <summary>
-    /// The inline style of an element; a name is read as a property of the style object where it
-    /// is one (display, cssText), else as a CSS property name.
+    /// The inline style of an element: its CSS properties by name, and its whole text.
     /// </summary>
     public class GeckoStyle
     {
@@ -219,14 +218,19 @@ namespace Gecko
             this.element = element;
         }
 
+        public string CssText
+        {
+            get { return (string)element.Value("return this.style.cssText;"); }
+        }
+
         public string GetPropertyValue(string propertyName)
         {
-            return (string)element.Value("var s = this.style; return a[0] in s ? s[a[0]] : s.getPropertyValue(a[0]);", propertyName);
+            return (string)element.Value("return this.style.getPropertyValue(a[0]);", propertyName);
         }
 
         public void SetPropertyValue(string propertyName, string value)
         {
-            element.Value("var s = this.style; if (a[0] in s) s[a[0]] = a[1]; else s.setProperty(a[0], a[1]);", propertyName, value);
+            element.Value("this.style.setProperty(a[0], a[1]);", propertyName, value);
         }
     }
 

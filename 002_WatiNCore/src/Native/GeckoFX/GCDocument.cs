@@ -50,7 +50,7 @@ namespace WatiN.Core.Native.GeckoFX
 
         public string Text
         {
-            get { return Body != null ? Body.TagName : null; }
+            get { return Body != null ? Body.GetAttributeValue("innertext") : null; }
         }
 
         public string Url
@@ -94,12 +94,6 @@ namespace WatiN.Core.Native.GeckoFX
                             gcDoc.wb = wb;
                             frames.Add(gcDoc);
                         }
-                    }
-                    else
-                    {
-                        System.Windows.Forms.MessageBox.Show("Please go to Control Panel and change Region and Language settings of your PC, set Format English");
-                        System.Environment.Exit(0);
-                        
                     }
                      
                 }

@@ -402,7 +402,7 @@ namespace WatiN.Core.Native.GeckoFX
 
         private object GetStyleAttributeValueInternal(string attributeName)
         {
-            if (attributeName == CSSTEXT) return GetWithFailOver(() => AsHtmlElement.Style.GetPropertyValue(attributeName)); 
+            if (attributeName == CSSTEXT) return GetWithFailOver(() => AsHtmlElement.Style.CssText); 
             return GetWithFailOver(() => AsHtmlElement2.Style.GetPropertyValue(attributeName));
         }
         public void SetStyleAttributeValue(string attributeName, string value)
