@@ -30,7 +30,6 @@ namespace WatiN.Core.DialogHandlers
 		{
 			if (CanHandleDialog(window))
 			{
-                WinButton b = new WinButton(2, window.Hwnd);
              	 // Only a key-down message is sent, with no matching key-up.
              	 NativeMethods.SendMessage(window.Hwnd,   (int)WMessages.WM_KEYDOWN, (uint) WMessages.VK_RETURN, 0);
 				return true;	

@@ -34,7 +34,7 @@ namespace WatiN.Core.Native.GeckoFX
             get {
 
                 // Only elements in the XHTML namespace are returned.
-                return new GCElementCollection((((GeckoDomDocument)htmlDocument).GetElementsByTagNameNS("http://www.w3.org/1999/xhtml", "*")));
+                return new GCElementCollection(htmlDocument.GetElementsByTagNameNS("http://www.w3.org/1999/xhtml", "*"));
             }
         }
 
@@ -55,18 +55,18 @@ namespace WatiN.Core.Native.GeckoFX
 
         public string Url
         {
-            get { return ((GeckoDomDocument)htmlDocument).Uri; }
+            get { return htmlDocument.Uri; }
         }
 
         public string Title
         {
-            get { return ((GeckoDomDocument)htmlDocument).Title ; }
+            get { return htmlDocument.Title ; }
         }
 
         public INativeElement ActiveElement
         {
              // A null ActiveElement makes the GCElement constructor throw ArgumentNullException.
-             get { return new GCElement(((GeckoDomDocument)htmlDocument).ActiveElement ); }
+             get { return new GCElement(htmlDocument.ActiveElement ); }
         }
 
         public string JavaScriptVariableName
@@ -79,7 +79,7 @@ namespace WatiN.Core.Native.GeckoFX
             get
             {
                 // Find all iframe elements inside the current document.
-                var framesCollection = new GCElementCollection((((GeckoDomDocument)htmlDocument).GetElementsByTagName("iframe")));
+                var framesCollection = new GCElementCollection(htmlDocument.GetElementsByTagName("iframe"));
                 var frames = new List<INativeDocument>();
                 foreach (GCElement frameElement in framesCollection.GetElements())
                 {
@@ -116,10 +116,7 @@ namespace WatiN.Core.Native.GeckoFX
             {
                 using (AutoJSContext context = new AutoJSContext(browser.JSContext))
                 {
-                    {
-                        string sc = scriptCode.ToString();
-                        context.EvaluateScript(sc, out result);
-                    }
+                    context.EvaluateScript(scriptCode, out result);
                 }
             }
             return result;
@@ -134,11 +131,8 @@ namespace WatiN.Core.Native.GeckoFX
             {
 	            using (AutoJSContext context = new AutoJSContext(browser.JSContext))
 	            {
-	                {
-	                    string sc = scriptCode.ToString();
-	                    // The script result is discarded.
-	                    context.EvaluateScript(sc, out result);
-	                }
+	                // The script result is discarded.
+	                context.EvaluateScript(scriptCode, out result);
 	            }
             }
         }

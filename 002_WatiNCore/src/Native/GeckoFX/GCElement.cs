@@ -40,10 +40,6 @@ namespace WatiN.Core.Native.GeckoFX
         {
             get { return (GeckoHtmlElement)_element; }
         }
-        public GeckoHtmlElement AsHtmlElement2
-        {
-            get { return (GeckoHtmlElement)_element; }
-        }
         public INativeElementCollection Children
         {
             get
@@ -51,7 +47,7 @@ namespace WatiN.Core.Native.GeckoFX
 
                 // ChildNodes includes text and comment nodes, and each is wrapped as is. Members
                 // that cast to GeckoHtmlElement throw on those.
-                var children = ((GeckoNode)AsHtmlElement).ChildNodes;
+                var children = AsHtmlElement.ChildNodes;
 
                 return new GCElementCollection(children);
             }
@@ -62,7 +58,7 @@ namespace WatiN.Core.Native.GeckoFX
             {
                 // Matches every element in the XHTML namespace. Descendants in other namespaces,
                 // such as SVG or MathML, are not included.
-                return new GCElementCollection(((GeckoElement)AsHtmlElement).GetElementsByTagNameNS("http://www.w3.org/1999/xhtml", "*"));
+                return new GCElementCollection(AsHtmlElement.GetElementsByTagNameNS("http://www.w3.org/1999/xhtml", "*"));
             }
 
         }
@@ -103,8 +99,8 @@ namespace WatiN.Core.Native.GeckoFX
         {
             get
             {
-                var htmltable = AsHtmlElement as GeckoTableRowElement ;
-                if (htmltable != null) return new GCElementCollection(htmltable.Cells);
+                var htmlrow = AsHtmlElement as GeckoTableRowElement ;
+                if (htmlrow != null) return new GCElementCollection(htmlrow.Cells);
 
                 throw new InvalidOperationException("The element must be a TR.");
             }
@@ -113,9 +109,9 @@ namespace WatiN.Core.Native.GeckoFX
         {
             get
             {
-                var htmltable = AsHtmlElement as GeckoSelectElement ;
+                var htmlselect = AsHtmlElement as GeckoSelectElement ;
                 // Searching by tag also returns options nested inside an OPTGROUP.
-                if (htmltable != null)  return new GCElementCollection(htmltable.GetElementsByTagName("option"));
+                if (htmlselect != null)  return new GCElementCollection(htmlselect.GetElementsByTagName("option"));
 
                 throw new InvalidOperationException("The element must be a SELECT.");
             }
@@ -135,16 +131,16 @@ namespace WatiN.Core.Native.GeckoFX
             {
                 // Skips text, comment and non-HTML nodes, and returns null once the siblings run
                 // out.
-                GeckoNode parent = ((GeckoNode)AsHtmlElement).NextSibling;
-                while (parent != null)
+                GeckoNode sibling = AsHtmlElement.NextSibling;
+                while (sibling != null)
                 {
-                    var tp = parent as GeckoHtmlElement ;
+                    var htmlElement = sibling as GeckoHtmlElement ;
 
-                    if (tp != null)
+                    if (htmlElement != null)
                     {
-                        return new GCElement(tp);
+                        return new GCElement(htmlElement);
                     }
-                    parent = parent.NextSibling;
+                    sibling = sibling.NextSibling;
                 }
 
                 return null;
@@ -155,16 +151,16 @@ namespace WatiN.Core.Native.GeckoFX
         {
             get
             {
-                GeckoNode parent = ((GeckoNode)AsHtmlElement).PreviousSibling;
-                while (parent != null)
+                GeckoNode sibling = AsHtmlElement.PreviousSibling;
+                while (sibling != null)
                 {
-                    var tp =  parent as GeckoHtmlElement ;
+                    var htmlElement =  sibling as GeckoHtmlElement ;
 
-                    if (tp != null)
+                    if (htmlElement != null)
                     {
-                        return new GCElement(tp);
+                        return new GCElement(htmlElement);
                     }
-                    parent = parent.PreviousSibling;
+                    sibling = sibling.PreviousSibling;
                 }
 
                 return null;
@@ -177,9 +173,9 @@ namespace WatiN.Core.Native.GeckoFX
             {
                 // Null when the parent is the document or a non-HTML element, as it is for the
                 // root HTML element.
-                var tp =  ((GeckoNode)AsHtmlElement).ParentNode as GeckoHtmlElement ;
+                var parent =  AsHtmlElement.ParentNode as GeckoHtmlElement ;
 
-                return tp != null ? new GCElement(tp) : null;
+                return parent != null ? new GCElement(parent) : null;
             }
         }
         public string GetAttributeValue(string attributeName)
@@ -194,7 +190,7 @@ namespace WatiN.Core.Native.GeckoFX
             try
             {
                 attributeValue = GetWithFailOver(
-                () => ((GeckoElement)AsHtmlElement).GetAttribute(attributeName));
+                () => AsHtmlElement.GetAttribute(attributeName));
 
 
                 // The exact runtime type name is compared, so subclasses of these element types
@@ -358,7 +354,7 @@ namespace WatiN.Core.Native.GeckoFX
             // Every other name is written to the markup attribute through SetAttribute.
             value = HandleAttributesWhichHaveNoValuePart(attributeName, value);
 
-            ((GeckoElement)AsHtmlElement).SetAttribute(attributeName, value);
+            AsHtmlElement.SetAttribute(attributeName, value);
         }
 
         private static string HandleAttributesWhichHaveNoValuePart(string attributeName, string value)
@@ -392,7 +388,7 @@ namespace WatiN.Core.Native.GeckoFX
 
             // Hack to cope with differences between IE and Firefox. FireFox 
             // does not include the ; at the end of the style text returned.
-            if (attributeName == CSSTEXT && !stringValue.TrimEnd(char.Parse(" ")).EndsWith(";"))
+            if (attributeName == CSSTEXT && !stringValue.TrimEnd(' ').EndsWith(";"))
             {
                 // Make sure we append a ; 
                 stringValue = stringValue.ToLowerInvariant() + ";";
@@ -403,7 +399,7 @@ namespace WatiN.Core.Native.GeckoFX
         private object GetStyleAttributeValueInternal(string attributeName)
         {
             if (attributeName == CSSTEXT) return GetWithFailOver(() => AsHtmlElement.Style.CssText); 
-            return GetWithFailOver(() => AsHtmlElement2.Style.GetPropertyValue(attributeName));
+            return GetWithFailOver(() => AsHtmlElement.Style.GetPropertyValue(attributeName));
         }
         public void SetStyleAttributeValue(string attributeName, string value)
         {
@@ -480,7 +476,7 @@ namespace WatiN.Core.Native.GeckoFX
 
         public string TagName
         {
-            get { return ((GeckoElement)AsHtmlElement).TagName; }
+            get { return AsHtmlElement.TagName; }
         }
 
         public void FireEventNoWait(string eventName, NameValueCollection eventProperties)
@@ -552,7 +548,6 @@ namespace WatiN.Core.Native.GeckoFX
 
         public string GetJavaScriptElementReference()
         {
-            string result;
             // The name is generated once per wrapper and reused on later calls.
             if (string.IsNullOrEmpty(this._javascriptElementReference))
             {
@@ -564,7 +559,7 @@ namespace WatiN.Core.Native.GeckoFX
             // N, the script is: var N = document.getElementById('N'); The old id is restored
             // afterwards.
             AsHtmlElement.Id=_javascriptElementReference;
-            string vartest =
+            string script =
                 string.Format(
                     "var {0} = document.getElementById('{0}');", this._javascriptElementReference);
 
@@ -576,16 +571,12 @@ namespace WatiN.Core.Native.GeckoFX
                 string _; 
 	            using (AutoJSContext context = new AutoJSContext(browser.JSContext)) 
 	            {
-	                {
-	                    context.EvaluateScript(vartest.ToString(), out _);
-	                }
+	                context.EvaluateScript(script, out _);
 	            }
             }
             
             AsHtmlElement.Id = oldid;
-            result = _javascriptElementReference;
-            
-            return result;
+            return _javascriptElementReference;
         }
     }
 }
