@@ -45,7 +45,7 @@ namespace WatiN.Extensions
         {
             // http://stackoverflow.com/questions/2708476/why-cant-i-use-the-new-constraint-on-a-generic-type-parameter-in-an-abstract-c?rq=1
             TJSEvent jse = default(TJSEvent) != null ?
-                (default(TJSEvent)) : new TJSEvent();
+                default(TJSEvent) : new TJSEvent();
 
             // default(TJSEvent) is null for class implementations, so a new instance is made; a
             // struct implementation would use its default value instead.
@@ -68,7 +68,7 @@ namespace WatiN.Extensions
         {
             // http://stackoverflow.com/questions/2708476/why-cant-i-use-the-new-constraint-on-a-generic-type-parameter-in-an-abstract-c?rq=1
             TJSEvent jse = default(TJSEvent) != null ?
-                (default(TJSEvent)) : new TJSEvent();
+                default(TJSEvent) : new TJSEvent();
 
             // The class name is inserted into the selector unescaped; jQuery acts on every match.
             browser.Eval(

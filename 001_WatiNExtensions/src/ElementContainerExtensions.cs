@@ -182,7 +182,7 @@ namespace WatiN.Extensions
             // Id, name and value are tried as one OR constraint, and WatiN returns the first
             // element in document order that matches any of them, not the best match.
             var result = container.GetElementByConstraint<TElement>(
-                (Find.ById(elementIdOrNameOrValue))
+                Find.ById(elementIdOrNameOrValue)
                     .Or(Find.ByName(elementIdOrNameOrValue))
                     .Or(Find.ByValue(elementIdOrNameOrValue)));
 
@@ -488,7 +488,7 @@ namespace WatiN.Extensions
             // Uses the same OR constraint as the single Get, but returns every match; no match
             // gives an empty list, and nothing is asserted.
             return container.GetAllElementsByConstraint<TElement>(
-                (Find.ById(elementIdOrNameOrValue))
+                Find.ById(elementIdOrNameOrValue)
                     .Or(Find.ByName(elementIdOrNameOrValue))
                     .Or(Find.ByValue(elementIdOrNameOrValue)));
         }
@@ -1076,7 +1076,7 @@ namespace WatiN.Extensions
             // Every element of the type is enumerated and the constraint is tested in memory, so
             // the cost grows with page size; matches keep document order.
             return (from t in container.ElementsOfType<TElement>()
-                    where constraint.Evaluate(t) == true
+                    where constraint.Evaluate(t)
                     select t).ToList<TElement>();
         }
 

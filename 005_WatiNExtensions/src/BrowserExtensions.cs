@@ -10,18 +10,18 @@ namespace WatiN.Extensions
     {
         public static void FireJSEventByParameters<TJSEvent>(this Browser browser, params string[] parameters) where TJSEvent : IJSEvent, new()
         {
-            var evnt = new TJSEvent();
-            browser.Eval(string.Format(evnt.ByParameters, parameters));
+            var jsEvent = new TJSEvent();
+            browser.Eval(string.Format(jsEvent.ByParameters, parameters));
         }
         public static void FireJSEvent<TJSEvent>(this Browser browser, string elementId) where TJSEvent : IJSEvent, new()
         {
-            var evnt = new TJSEvent();
-            browser.Eval(string.Format(evnt.ById, elementId));
+            var jsEvent = new TJSEvent();
+            browser.Eval(string.Format(jsEvent.ById, elementId));
         }
         public static void FireJSEventByClass<TJSEvent>(this Browser browser, string elementClass) where TJSEvent : IJSEvent, new()
         {
-            var evnt = new TJSEvent();
-            browser.Eval(string.Format(evnt.ByClass, elementClass));
+            var jsEvent = new TJSEvent();
+            browser.Eval(string.Format(jsEvent.ByClass, elementClass));
         }
         public static void SetTextUsingJS(this Browser browser, string textFieldId, string text)
         {

@@ -746,7 +746,7 @@ namespace WatiN.Extensions
 
         private static IList<TElement> GetAllElementsByConstraint<TElement>(this IElementContainer container, Constraint constraint) where TElement : Element
         {
-            return container.ElementsOfType<TElement>().Where(e => (constraint).Compare(e)).ToList();
+            return container.ElementsOfType<TElement>().Where(e => constraint.Compare(e)).ToList();
         }
     }
 }
