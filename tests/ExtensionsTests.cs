@@ -10,7 +10,7 @@ using xunitflavour::WatiN.Extensions;
 namespace WatiN.Tests
 {
     /// <summary>
-    /// WatiN.Extensions (005), with xUnit asserts.
+    /// WatiN.Extensions, with xUnit asserts.
     /// </summary>
     public class ExtensionsTests : IDisposable
     {

@@ -11,7 +11,7 @@ using Assert = Xunit.Assert;
 namespace WatiN.Tests
 {
     /// <summary>
-    /// WatiN.Extensions.MSTest (001), whose asserts fail with MSTest's AssertFailedException.
+    /// WatiN.Extensions.MSTest, whose asserts fail with MSTest's AssertFailedException.
     /// </summary>
     public class MSTestFlavourTests : IDisposable
     {

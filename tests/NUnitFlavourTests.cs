@@ -11,7 +11,7 @@ using Assert = Xunit.Assert;
 namespace WatiN.Tests
 {
     /// <summary>
-    /// WatiN.Extensions.NUnit (003 and 004 joined), whose asserts fail with NUnit's AssertionException.
+    /// WatiN.Extensions.NUnit, whose asserts fail with NUnit's AssertionException.
     /// </summary>
     public class NUnitFlavourTests : IDisposable
     {

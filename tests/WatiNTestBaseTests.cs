@@ -8,7 +8,7 @@ using xunitflavour::WatiN.Extensions;
 namespace WatiN.Tests
 {
     /// <summary>
-    /// A test class deriving from WatiNTestBase (005): it opens Settings.DefaultBrowser, its
+    /// A test class deriving from WatiNTestBase: it opens Settings.DefaultBrowser, its
     /// helpers act on the page, and Dispose closes the browser.
     /// </summary>
     public class WatiNTestBaseTests : WatiNTestBase
