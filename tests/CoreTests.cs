@@ -198,7 +198,7 @@ namespace WatiN.Tests
         }
 
         [Fact]
-        public void IEOpensAPageDoesAJobAndCloses()
+        public void IEOpensAPageTypesIntoAFieldAndCloses()
         {
             var browser = new IE(false);
             browser.GoTo(Pages.Url("elements.html"));
